@@ -253,6 +253,18 @@ namespace ValvaTix.UI
 				randomDirection = (_keyToArg["randomDirection"] as bool?).GetValueOrDefault(randomDirection);
 		}
 
+		/// <summary>
+		/// An argument is one value or a min and max: an array is taken as it is, and a single
+		/// value becomes an array of one.
+		/// </summary>
+		private T[]							ArgumentToArray<T>(object _arg)
+		{
+			if (_arg is T[])
+				return _arg as T[];
+
+			return new T[] { (T)_arg };
+		}
+
 		#endregion
 
 		#region MonoBehaviour
