@@ -134,6 +134,33 @@ namespace ValvaTix.Tests
         }
 
         [Fact]
+        public void RandomDirectionGivesEachParticleItsOwnWayWhateverTheShape()
+        {
+            ParticleSystem system = CreateSystem();
+            system.enableEmission = false;
+            system.randomDirection = true;
+
+            Particle[] circle = system.Burst(10);
+            Assert.All(circle, particle => Assert.Equal(1.0f, particle.direction.magnitude, 3));
+            Assert.Contains(circle, particle => (particle.direction - particle.rectTransform.anchoredPosition3D.normalized).magnitude > 0.1f);
+
+            system.shape = ParticleSystem.Shape.Rectangle;
+            Particle rectangle = system.Emit();
+            system.randomDirection = false;
+            Particle straight = system.Emit();
+            Vector3 start = rectangle.rectTransform.anchoredPosition3D;
+            Vector3 straightStart = straight.rectTransform.anchoredPosition3D;
+            system.Play();
+            Steps(1);
+
+            // In the plane, 50 * 0.02 = 1 away.
+            Assert.Equal(0.0f, rectangle.direction.z);
+            Assert.Equal(1.0f, (rectangle.rectTransform.anchoredPosition3D - start).magnitude, 3);
+            Assert.Equal(new Vector3(0.0f, 0.0f, -1.0f), straight.direction);
+            Assert.Equal(straightStart + new Vector3(0.0f, 0.0f, -1.0f), straight.rectTransform.anchoredPosition3D);
+        }
+
+        [Fact]
         public void AParticleGoesFromStartToEndValuesAndIsDestroyedAtTheEndOfItsLife()
         {
             ParticleSystem system = CreateSystem();

@@ -35,6 +35,7 @@ namespace ValvaTix.UI
 		{
 			DefineLifetime();
 			DefineAngularVelocity();
+			DefineDirection();
 
 			// The global Unity random state is saved here and restored after painting, so
 			// reseeding with this particle's own seed does not disturb other users of Random.

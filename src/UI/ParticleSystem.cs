@@ -402,8 +402,8 @@ namespace ValvaTix.UI
 			// particle gets a different seed as the shared state advances.
 			particle.randomSeed = Random.seed;
 			// Initialize runs before the spawn position is set, so its first move applies to the
-			// origin and is then overwritten below. Direction also has not been set yet during
-			// that call.
+			// origin and is then overwritten below. It sets a random direction, or the Rectangle
+			// and Box one; the outward direction of a Circle or Sphere is set below.
 			particle.Initialize();
 
 			Vector3		anchoredPosition3D = Vector3.zero;
@@ -418,10 +418,11 @@ namespace ValvaTix.UI
 
 						// Outward direction from the centre. A point exactly at the centre
 						// normalizes to zero and the particle gets no directional speed.
-						particle.direction = position.normalized;
+						if (!randomDirection)
+							particle.direction = position.normalized;
 
 						if (emitFromShell)
-							position = particle.direction * radius;
+							position = position.normalized * radius;
 
 						anchoredPosition3D = position;
 					}
@@ -430,10 +431,11 @@ namespace ValvaTix.UI
 					{
 						Vector3		position = Random.insideUnitSphere * radius;
 
-						particle.direction = position.normalized;
+						if (!randomDirection)
+							particle.direction = position.normalized;
 
 						if (emitFromShell)
-							position = particle.direction * radius;
+							position = position.normalized * radius;
 
 						anchoredPosition3D = position;
 					}
