@@ -43,7 +43,7 @@ namespace UnityEngine
 
             if (component is MonoBehaviour behaviour)
             {
-                Engine.Start(behaviour);
+                Engine.Add(behaviour);
             }
             return component;
         }
@@ -84,11 +84,7 @@ namespace UnityEngine
         }
     }
 
-    public class Behaviour : Component
-    {
-    }
-
-    public class MonoBehaviour : Behaviour
+    public class MonoBehaviour : Component
     {
     }
 }

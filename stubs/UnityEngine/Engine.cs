@@ -31,7 +31,7 @@ namespace UnityEngine
             Time.deltaTime = 0.0f;
         }
 
-        internal static void Start(MonoBehaviour _behaviour)
+        internal static void Add(MonoBehaviour _behaviour)
         {
             behaviours.Add(_behaviour);
             Call(_behaviour, "Awake");

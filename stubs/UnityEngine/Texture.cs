@@ -51,11 +51,6 @@ namespace UnityEngine
             _colors.CopyTo(pixels, 0);
         }
 
-        public Color GetPixel(int _x, int _y)
-        {
-            return pixels[_y * width + _x];
-        }
-
         public void SetPixel(int _x, int _y, Color _color)
         {
             pixels[_y * width + _x] = _color;
