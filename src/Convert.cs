@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Text.RegularExpressions;
 using UnityEngine;
 
@@ -17,9 +18,9 @@ namespace ValvaTix
             int[] numbers = new int[texts.Length];
             for(int i = 0; i < texts.Length; ++i)
             {
-                // Parsing uses the current culture, and the spaces around commas are accepted by
+                // Parsing ignores the machine's locale, and the spaces around commas are accepted by
                 // int.Parse.
-                numbers[i] = int.Parse(texts[i]);
+                numbers[i] = int.Parse(texts[i], CultureInfo.InvariantCulture);
             }
 
             return numbers;
@@ -42,10 +43,9 @@ namespace ValvaTix
                 return Vector2.zero;
             }
 
-            // float.Parse uses the current culture, so the decimal separator depends on the
-            // locale.
-            float x = float.Parse(texts[0]);
-            float y = float.Parse(texts[1]);
+            // float.Parse ignores the machine's locale, so the decimal separator is always a dot.
+            float x = float.Parse(texts[0], CultureInfo.InvariantCulture);
+            float y = float.Parse(texts[1], CultureInfo.InvariantCulture);
 
             return new Vector2(x, y);
         }
@@ -63,9 +63,9 @@ namespace ValvaTix
                 return Vector3.zero;
             }
 
-            float x = float.Parse(texts[0]);
-            float y = float.Parse(texts[1]);
-            float z = float.Parse(texts[2]);
+            float x = float.Parse(texts[0], CultureInfo.InvariantCulture);
+            float y = float.Parse(texts[1], CultureInfo.InvariantCulture);
+            float z = float.Parse(texts[2], CultureInfo.InvariantCulture);
 
             return new Vector3(x, y, z);
         }
@@ -84,9 +84,9 @@ namespace ValvaTix
                 // IndexOutOfRangeException, and extra parts are ignored.
                 string[] texts = matches[i].Value.Split(',');
 
-                float x = float.Parse(texts[0]);
-                float y = float.Parse(texts[1]);
-                float z = float.Parse(texts[2]);
+                float x = float.Parse(texts[0], CultureInfo.InvariantCulture);
+                float y = float.Parse(texts[1], CultureInfo.InvariantCulture);
+                float z = float.Parse(texts[2], CultureInfo.InvariantCulture);
 
                 vectors[i] = new Vector3(x, y, z);
             }
@@ -107,10 +107,10 @@ namespace ValvaTix
                 return Vector4.zero;
             }
 
-            float x = float.Parse(texts[0]);
-            float y = float.Parse(texts[1]);
-            float z = float.Parse(texts[2]);
-            float w = float.Parse(texts[3]);
+            float x = float.Parse(texts[0], CultureInfo.InvariantCulture);
+            float y = float.Parse(texts[1], CultureInfo.InvariantCulture);
+            float z = float.Parse(texts[2], CultureInfo.InvariantCulture);
+            float w = float.Parse(texts[3], CultureInfo.InvariantCulture);
 
             return new Vector4(x, y, z, w);
         }
@@ -137,10 +137,10 @@ namespace ValvaTix
             }
 
             // Each part must be 0..255; byte.Parse throws OverflowException outside that range.
-            byte x = byte.Parse(texts[0]);
-            byte y = byte.Parse(texts[1]);
-            byte z = byte.Parse(texts[2]);
-            byte w = byte.Parse(texts[3]);
+            byte x = byte.Parse(texts[0], CultureInfo.InvariantCulture);
+            byte y = byte.Parse(texts[1], CultureInfo.InvariantCulture);
+            byte z = byte.Parse(texts[2], CultureInfo.InvariantCulture);
+            byte w = byte.Parse(texts[3], CultureInfo.InvariantCulture);
 
             return new Color32(x, y, z, w);
         }

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -72,6 +73,19 @@ namespace ValvaTix.Tests
             Assert.Equal(new Vector3(1.0f, 2.0f, 3.0f), Convert.ToVector3("(1, 2, 3)"));
             Assert.Equal(new Vector4(1.0f, 2.0f, 3.0f, 4.0f), Convert.ToVector4("pos (1, 2, 3, 4)"));
             Assert.Equal(new[] { new Vector3(1.0f, 2.0f, 3.0f), new Vector3(4.0f, 5.0f, 6.0f) }, Convert.ToVector3s("(1, 2, 3), (4, 5, 6)"));
+
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            try
+            {
+                CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+                Assert.Equal(new Vector2(1.5f, -2.0f), Convert.ToVector2("(1.5, -2)"));
+                CultureInfo.CurrentCulture = new CultureInfo("ur-IN");
+                Assert.Equal(new[] { -1, 2 }, Convert.ToInts("{-1, 2}"));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Fact]

@@ -37,6 +37,10 @@ namespace ValvaTix.UI
 			DefineAngularVelocity();
 			DefineDirection();
 
+			// Energy counts down from lifetime to zero; with energy equal to lifetime, the
+			// progress ratio used below is 0, so the particle starts at its start values.
+			energy = lifetime;
+
 			// The global Unity random state is saved here and restored after painting, so
 			// reseeding with this particle's own seed does not disturb other users of Random.
 			var		randomSeed = Random.seed;
@@ -52,10 +56,6 @@ namespace ValvaTix.UI
 			Paint();
 
 			Random.seed = randomSeed;
-
-			// Energy counts down from lifetime to zero; with energy equal to lifetime, the
-			// progress ratio used below is 0, so the particle starts at its start values.
-			energy = lifetime;
 		}
 
 		#endregion
