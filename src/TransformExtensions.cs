@@ -7,10 +7,10 @@ namespace ValvaTix
         public static T     Find<T>(this Transform _transform, string _name)
             where T : Component
         {
-            var     path = _transform.Find(_name);
+            var     child = _transform.Find(_name);
 
             // A missing child is logged as a warning and gives null instead of throwing.
-            if (path == null)
+            if (child == null)
             {
                 string message = string.Format("{0} (Transform) is not exist!", _name);
 
@@ -19,7 +19,7 @@ namespace ValvaTix
             }
 
             // Returns null when the child exists but has no component of type T.
-            return path.GetComponent<T>();
+            return child.GetComponent<T>();
         }
     }
 }

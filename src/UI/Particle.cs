@@ -43,19 +43,19 @@ namespace ValvaTix.UI
 
 			// The global Unity random state is saved here and restored after painting, so
 			// reseeding with this particle's own seed does not disturb other users of Random.
-			var		randomSeed = Random.seed;
+			var		oldSeed = Random.seed;
 
 			// Reseeding with the fixed per-particle seed makes every Range call in Translate,
 			// Scale and Paint return the same values each step, so each particle keeps its own
 			// start and end speed, size and colour for its whole life.
-			Random.seed = this.randomSeed;
+			Random.seed = randomSeed;
 
 			Translate();
 			Rotate();
 			Scale();
 			Paint();
 
-			Random.seed = randomSeed;
+			Random.seed = oldSeed;
 		}
 
 		#endregion

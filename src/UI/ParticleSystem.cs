@@ -366,7 +366,7 @@ namespace ValvaTix.UI
 
 			// Always removes element 0 a counted number of times, since each call shrinks the
 			// list.
-			for (int i = particles.Count, j = 0; j < i; j++)
+			for (int count = particles.Count, j = 0; j < count; j++)
 				DestroyParticle(particles[0]);
 		}
 
@@ -377,17 +377,17 @@ namespace ValvaTix.UI
 
 		public Particle[]					Burst(int _length)
 		{
-			var		particles = new Particle[_length];
+			var		emitted = new Particle[_length];
 
 			for (int i = 0; i < _length; i++)
-				particles[i] = Emit();
+				emitted[i] = Emit();
 
-			return particles;
+			return emitted;
 		}
 
 		public void							Clear()
 		{
-			for (int i = particleCount, j = 0; j < i; j++)
+			for (int count = particleCount, j = 0; j < count; j++)
 				DestroyParticle(particles[0]);
 		}
 

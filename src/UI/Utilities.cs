@@ -56,38 +56,38 @@ namespace ValvaTix.UI
 
             scrollRect.content = contentRect;
 
-            RectTransform scrollbarRootRect0 = CreateScrollbar();
+            RectTransform horizontalScrollbarRect = CreateScrollbar();
 
-            Scrollbar scrollbar0 = scrollbarRootRect0.GetComponent<Scrollbar>();
+            Scrollbar horizontalScrollbar = horizontalScrollbarRect.GetComponent<Scrollbar>();
 
-            scrollbar0.name = "Scrollbar Horizontal";
-            scrollbar0.transform.SetParent(rootRect.transform, false);
+            horizontalScrollbar.name = "Scrollbar Horizontal";
+            horizontalScrollbar.transform.SetParent(rootRect.transform, false);
             // The second argument also flips the rect layout to match the new direction.
-            scrollbar0.SetDirection(Scrollbar.Direction.LeftToRight, true);
-            scrollbarRootRect0.SetAnchor(Anchor.BottomStretch);
-            scrollbarRootRect0.SetPivot(Pivot.BottomLeft);
+            horizontalScrollbar.SetDirection(Scrollbar.Direction.LeftToRight, true);
+            horizontalScrollbarRect.SetAnchor(Anchor.BottomStretch);
+            horizontalScrollbarRect.SetPivot(Pivot.BottomLeft);
             // The right margin of 17 stops the horizontal bar short of the vertical bar's corner.
-            scrollbarRootRect0.SetHorizontalMargin(0.0f, 17.0f);
-            scrollbarRootRect0.SetHeight(20.0f);
+            horizontalScrollbarRect.SetHorizontalMargin(0.0f, 17.0f);
+            horizontalScrollbarRect.SetHeight(20.0f);
 
-            scrollRect.horizontalScrollbar = scrollbar0;
+            scrollRect.horizontalScrollbar = horizontalScrollbar;
             // AutoHideAndExpandViewport lets the ScrollRect hide the bar and resize the viewport
             // when content fits, overriding the viewport's own margins.
             scrollRect.horizontalScrollbarVisibility = ScrollRect.ScrollbarVisibility.AutoHideAndExpandViewport;
             scrollRect.horizontalScrollbarSpacing = -3.0f;
 
-            RectTransform scrollbarRootRect1 = CreateScrollbar();
+            RectTransform verticalScrollbarRect = CreateScrollbar();
 
-            Scrollbar scrollbar1 = scrollbarRootRect1.GetComponent<Scrollbar>();
+            Scrollbar verticalScrollbar = verticalScrollbarRect.GetComponent<Scrollbar>();
 
-            scrollbar1.name = "Scrollbar Vertical";
-            scrollbar1.transform.SetParent(rootRect.transform, false);
-            scrollbar1.SetDirection(Scrollbar.Direction.BottomToTop, true);
-            scrollbarRootRect1.SetAnchor(Anchor.StretchRight);
+            verticalScrollbar.name = "Scrollbar Vertical";
+            verticalScrollbar.transform.SetParent(rootRect.transform, false);
+            verticalScrollbar.SetDirection(Scrollbar.Direction.BottomToTop, true);
+            verticalScrollbarRect.SetAnchor(Anchor.StretchRight);
             // No width is set here, so the vertical bar keeps the size CreateScrollbar gave it.
-            scrollbarRootRect1.SetPivot(Pivot.TopRight);
+            verticalScrollbarRect.SetPivot(Pivot.TopRight);
 
-            scrollRect.verticalScrollbar = scrollbar1;
+            scrollRect.verticalScrollbar = verticalScrollbar;
             scrollRect.verticalScrollbarVisibility = ScrollRect.ScrollbarVisibility.AutoHideAndExpandViewport;
             scrollRect.verticalScrollbarSpacing = -3.0f;
 
