@@ -87,7 +87,7 @@ namespace ValvaTix
 
                 // The blend runs from _colorA at y = 0 towards _colorB, reaching (size-1)/size at
                 // the top row, e.g. 127/128 on a 128 texture.
-                float lerp = (float)y / (float)texture.height;
+                float lerp = (float)y / texture.height;
                 Color color = Color.Lerp(_colorA, _colorB, lerp);
                 texture.SetPixel(x, y, color);
             }

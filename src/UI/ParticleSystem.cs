@@ -182,7 +182,7 @@ namespace ValvaTix.UI
 		protected void						SetArguments(params object[] _args)
 		{
 			// 만약 짝수가 아닐경우
-			if (!(_args.Length % 2 == 0))
+			if (_args.Length % 2 != 0)
 			{
 				Debug.LogError("ParticleSystem Error: Requires an even number of arguments!");
 				return;
@@ -327,7 +327,7 @@ namespace ValvaTix.UI
 
 			// Iterates backwards because a particle may remove itself from the list during its
 			// update.
-			for (int i = particles.Count - 1; !(i < 0); i--)
+			for (int i = particles.Count - 1; i >= 0; i--)
 				particles[i].OnFixedUpdate();
 
 			Emission();

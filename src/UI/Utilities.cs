@@ -40,7 +40,7 @@ namespace ValvaTix.UI
 
             // Mask clips the content to the viewport Image, so that Image must stay on the same
             // object.
-            Mask viewportMask = viewportRect.gameObject.AddComponent<Mask>();
+            viewportRect.gameObject.AddComponent<Mask>();
 
             scrollRect.viewport = viewportRect;
 
@@ -206,7 +206,7 @@ namespace ValvaTix.UI
             rootRect.SetAnchor(Anchor.MiddleCenter);
             rootRect.SetPivot(Pivot.Center);
 
-            ParticleSystem particle = rootRect.gameObject.AddComponent<ParticleSystem>();
+            rootRect.gameObject.AddComponent<ParticleSystem>();
 
             return rootRect;
         }
